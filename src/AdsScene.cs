@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AdsScene : MonoBehaviour {
+
+    public void ShowPopup()
+    {
+        if(Application.platform == RuntimePlatform.Android)
+        {
+        }
+    }
+}

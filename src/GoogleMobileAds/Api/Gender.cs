@@ -1,0 +1,5 @@
+namespace GoogleMobileAds.Api {
+using GoogleMobileAds.Common;
+
+    public enum Gender{ Unknown, Male, Female }
+}

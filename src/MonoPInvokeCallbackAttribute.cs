@@ -1,0 +1,12 @@
+using System;
+
+/// <summary>
+/// Marker only. The constructor ignores its type argument and stores nothing.
+/// </summary>
+public sealed class MonoPInvokeCallbackAttribute : Attribute
+{
+    public MonoPInvokeCallbackAttribute(Type type)
+    {
+        
+    }
+}
