@@ -24,6 +24,8 @@ public class Admob : MonoBehaviour {
         MobileFuelSDK.MobileFuelSDK_Init();
         bannerView = new BannerView(ad_banner_id, AdSize.Banner, AdPosition.Bottom);
         bannerView.LoadAd(new AdRequest.Builder().AddTestDevice("YOUR_TEST_DEVICE_ID").Build());
+        interstitial = new InterstitialAd(ad_interstitial_id);
+        interstitial.AdClosed += HandleAdClosed;
     }
 
     public void HandleAdClosed(object sender, System.EventArgs args)

@@ -6,6 +6,7 @@ public class AdsScene : MonoBehaviour {
     {
         if(Application.platform == RuntimePlatform.Android)
         {
+            appnextAndroid.showPopupInActivity("YOUR_APPNEXT_PLACEMENT_ID");
         }
     }
 }

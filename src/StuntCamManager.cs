@@ -21,7 +21,7 @@ public class StuntCamManager : MonoBehaviour
 	{
 		if (other.tag == "Car")
 		{
-			cam.GetComponent<CamSmoothFollow>().enabled = false;
+			cam.GetComponent<PlayerCamera>().enabled = false;
 			cam.GetComponent<CamSmoothLookAt>().target = GameObject.FindGameObjectWithTag("Player").transform;
 			cam.transform.position = cam_pos.position;
 			cam.GetComponent<CamSmoothLookAt>().enabled = true;
@@ -37,7 +37,7 @@ public class StuntCamManager : MonoBehaviour
 			Time.timeScale = 1;
 
 			cam.GetComponent<CamSmoothLookAt>().enabled = false;
-			cam.GetComponent<CamSmoothFollow>().enabled = true;
+			cam.GetComponent<PlayerCamera>().enabled = true;
 		}
 	}
 }
