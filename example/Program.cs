@@ -17,6 +17,9 @@ public static class Program
         Application.platform = RuntimePlatform.Android;
         Engine.AddScene("launch", Scenes.Launch);
         Engine.AddScene("title", Scenes.Title);
+        Engine.AddScene("garage", Scenes.Garage);
+        Engine.AddScene("options", Scenes.Options);
+        Engine.AddScene("levels", Scenes.Levels);
         Engine.LoadFirstScene();
         Step();
         string line;
@@ -125,7 +128,7 @@ public static class Program
     {
         if (go == null) return;
         Console.WriteLine(go.name + ": position " + go.transform.position + ", rotation " + go.transform.eulerAngles + ", tag " + go.tag);
-        foreach (Component c in go.GetComponents<Component>())
+        foreach (Component c in go.GetComponents<Behaviour>())
         {
             string fields = string.Join(", ", c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)
                 .Select(f => f.Name + "=" + Value(f.GetValue(c))));

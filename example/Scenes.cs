@@ -7,6 +7,8 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes
 {
+    const int level_count = 2;
+
     static GameObject Obj(string name, GameObject parent = null, string tag = "Untagged")
     {
         GameObject go = new GameObject(name) { tag = tag };
@@ -60,5 +62,72 @@ public static class Scenes
         rating.grp_rate.SetActive(false);
         Navigation(null);
         Obj("AdsScene").AddComponent<AdsScene>();
+    }
+
+    // The car prefabs, shared by the garage and the game scene.
+    static GameObject[] Cars()
+    {
+        return new[] { Car("compact", 500, 20), Car("coupe", 1500, 25), Car("roadster", 4000, 30) };
+    }
+
+    static GameObject Car(string brand, int price, int motor_max)
+    {
+        GameObject car = Obj(brand, null, "Player");
+        CarInfo info = car.AddComponent<CarInfo>();
+        info.brand = brand;
+        info.price = price;
+        info.motor_max = motor_max;
+        car.AddComponent<CarControl>();
+        car.AddComponent<CarSettings>();
+        car.AddComponent<CarSound>();
+        Obj("CoM", car).transform.position = new Vector3(0, 0.5f, 0);
+        Obj("Audio", car);
+        Obj("Body", car, "Car").AddComponent<Collider>();
+        return Engine.Prefab(car);
+    }
+
+    public static void Garage()
+    {
+        GarageManager garage = Obj("GarageManager").AddComponent<GarageManager>();
+        garage.cars = Cars();
+        garage.button_buy = Label("button_buy", "buy").gameObject;
+        garage.button_drive = Label("button_drive", "drive").gameObject;
+        garage.grp_confirm = Obj("grp_confirm");
+        Label("txt_confirm", "", garage.grp_confirm);
+        Label("txt_money");
+        Label("txt_price");
+        Label("txt_description");
+        Obj("CarDisplay").AddComponent<CarDisplayRotate>();
+        Obj("CarDisplayPoint");
+        Navigation("title");
+    }
+
+    public static void Options()
+    {
+        OptionsManager options = Obj("OptionsManager").AddComponent<OptionsManager>();
+        options.tgl_arrows = Ui<Toggle>("tgl_arrows");
+        options.tgl_tilt = Ui<Toggle>("tgl_tilt");
+        options.tgl_wheel = Ui<Toggle>("tgl_wheel");
+        options.tgl_abs = Ui<Toggle>("tgl_abs");
+        options.tgl_tc = Ui<Toggle>("tgl_tc");
+        options.tgl_esp = Ui<Toggle>("tgl_esp");
+        Navigation("title");
+    }
+
+    public static void Levels()
+    {
+        for (int n = 1; n <= level_count; n++)
+        {
+            LevelButton button = Ui<LevelButton>("level" + n);
+            Label("level" + n + "_number", n.ToString(), button.gameObject);
+            button.padlock = Ui<Image>("level" + n + "_padlock", button.gameObject);
+            button.star1 = Ui<Image>("level" + n + "_star1", button.gameObject);
+            button.star2 = Ui<Image>("level" + n + "_star2", button.gameObject);
+            button.star3 = Ui<Image>("level" + n + "_star3", button.gameObject);
+        }
+        Obj("LevelSelectManager").AddComponent<LevelSelectManager>();
+        Obj("TypeSelectManager").AddComponent<TypeSelectManager>();
+        Obj("TrackSelectManager").AddComponent<TrackSelectManager>().tracks = new[] { Obj("track_game_scene") };
+        Navigation(null).back_to_prev = true;
     }
 }

@@ -29,11 +29,11 @@ public class LevelButton : MonoBehaviour {
             star2.enabled = false;
             star3.enabled = false;
         }
-        // One star lights the middle image only. Two stars light the first two.
+        // One star lights the first image, two stars the first two.
         if (stars == 1)
         {
-            star1.enabled = false;
-            star2.enabled = true;
+            star1.enabled = true;
+            star2.enabled = false;
             star3.enabled = false;
         }
         if (stars == 2)
