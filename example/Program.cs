@@ -20,6 +20,7 @@ public static class Program
         Engine.AddScene("garage", Scenes.Garage);
         Engine.AddScene("options", Scenes.Options);
         Engine.AddScene("levels", Scenes.Levels);
+        Engine.AddScene("game_scene", Scenes.Game);
         Engine.LoadFirstScene();
         Step();
         string line;
@@ -89,6 +90,11 @@ public static class Program
                 GameObject other = Find(words[2]);
                 if (other == null) return;
                 Collider collider = other.GetComponent<Collider>();
+                if (collider == null)
+                {
+                    Console.WriteLine(other.name + " has no collider");
+                    return;
+                }
                 if (words[0] == "hit") target.SendMessage("OnCollisionEnter", new Collision(collider));
                 else target.SendMessage(words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", collider);
                 break;
@@ -140,7 +146,7 @@ public static class Program
     {
         if (value is GameObject go) return go.name;
         if (value is Component c) return c == null ? "null" : c.gameObject.name;
-        if (value is float f) return f.ToString("0.##", CultureInfo.InvariantCulture);
+        if (value is float f) return Vector3.Text(f);
         if (value is string s) return "\"" + s + "\"";
         if (value is Array array) return "[" + string.Join(", ", array.Cast<object>().Select(Value)) + "]";
         return value == null ? "null" : value.ToString();

@@ -130,4 +130,81 @@ public static class Scenes
         Obj("TrackSelectManager").AddComponent<TrackSelectManager>().tracks = new[] { Obj("track_game_scene") };
         Navigation(null).back_to_prev = true;
     }
+
+    static GameObject Marker(string name, string tag, GameObject level, Vector3 position)
+    {
+        GameObject marker = Obj(name, level, tag);
+        marker.transform.position = position;
+        marker.AddComponent<Collider>();
+        return marker;
+    }
+
+    // A level: its info, start point, checkpoints, cones, a tall marker and a barrier.
+    static GameObject Level(int n, int time_limit, int hit_limit, string message, GameObject[] visuals)
+    {
+        GameObject level = Obj("level" + n);
+        LevelInfo info = level.AddComponent<LevelInfo>();
+        info.time_limit = time_limit;
+        info.hit_limit = hit_limit;
+        info.message = message;
+        LevelEdit edit = level.AddComponent<LevelEdit>();
+        edit.checkpoint = visuals[0];
+        edit.tall = visuals[1];
+        edit.cone = visuals[2];
+        edit.barrier = visuals[3];
+        GameObject start = Obj("StartPoint", level);
+        start.transform.position = new Vector3(0, 0, 10 * n);
+        start.transform.rotation = Quaternion.Euler(0, 90 * (n - 1), 0);
+        Marker("checkpoint1", "Checkpoint", level, new Vector3(0, 0, 50)).AddComponent<Checkpoint>();
+        Marker("checkpoint2", "Checkpoint", level, new Vector3(30, 5, 80)).AddComponent<Checkpoint>();
+        for (int i = 1; i <= 4; i++)
+            Marker("cone" + i, "cone", level, new Vector3(-2, 0, 10 * i)).AddComponent<Cone>();
+        Marker("tall1", "tall", level, new Vector3(5, 0, 20));
+        Marker("barrier1", "barrier", level, new Vector3(-5, 0, 20));
+        return level;
+    }
+
+    public static void Game()
+    {
+        GameCore core = Obj("GameCore").AddComponent<GameCore>();
+        core.cars = Cars();
+        core.spawn_points = new[] { Obj("SpawnPoint").transform };
+        core.clr_set = Color.white;
+        core.clr_transparent = new Color(1, 1, 1, 0);
+        GameObject[] visuals = { Engine.Prefab(Obj("checkpoint_visual")), Engine.Prefab(Obj("tall_visual")), Engine.Prefab(Obj("cone_visual")), Engine.Prefab(Obj("barrier_visual")) };
+        core.levels = new[] { Level(1, 60, 2, "reach the checkpoints", visuals), Level(2, 90, 1, "jump the ramp", visuals) };
+
+        // The stunt of level 2: a slow-motion camera zone, and two sensors that pay when both are passed.
+        GameObject zone = Marker("stunt_zone", "Untagged", core.levels[1], new Vector3(0, 0, 30));
+        StuntCamManager stunt_cam = zone.AddComponent<StuntCamManager>();
+        stunt_cam.cam_pos = Obj("stunt_cam_pos", zone).transform;
+        stunt_cam.cam_pos.position = new Vector3(10, 5, 30);
+        StuntCompletedManager stunt = Obj("stunt_reward", core.levels[1]).AddComponent<StuntCompletedManager>();
+        stunt.reward = 250;
+        stunt.message = "great jump!";
+        stunt.sensors = new[] { Marker("stunt_sensor1", "Untagged", zone, new Vector3(0, 2, 28)), Marker("stunt_sensor2", "Untagged", zone, new Vector3(0, 0, 36)) };
+        foreach (GameObject sensor in stunt.sensors) sensor.AddComponent<StuntCompletedSensor>();
+        foreach (GameObject level in core.levels) level.SetActive(false);
+
+        Image wheel_image = Ui<Image>("img_wheel");
+        wheel_image.transform.position = new Vector3(100, 100, 0);
+        MyInput input = Obj("MyInput").AddComponent<MyInput>();
+        input.wheel = wheel_image.gameObject.AddComponent<SteeringWheel>();
+        input.use_gear = true;
+        Gear gear = Obj("Gear").AddComponent<Gear>();
+        gear.g_up = Ui<Image>("g_up");
+        gear.g_down = Ui<Image>("g_down");
+        gear.g_down.enabled = false;
+        Label("btn_left", "<");
+        Label("btn_right", ">");
+        foreach (string text in new[] { "txt_money", "txt_time", "txt_message", "txt_message_center", "txt_hitcounter", "txt_checkpoints", "txt_level", "txt_end" })
+            Label(text);
+        Label("btn_next", "next");
+
+        GameObject cam = Obj("MainCamera", null, "MainCamera");
+        cam.AddComponent<PlayerCamera>();
+        cam.AddComponent<CamSmoothLookAt>().enabled = false;
+        Obj("Arrow").AddComponent<Arrow>();
+        Navigation("levels");
+    }
 }

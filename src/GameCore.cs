@@ -270,7 +270,7 @@ public class GameCore : MonoBehaviour {
 
     public void RepositionCar()
     {
-        car.transform.rotation = Quaternion.Euler(0, car.transform.rotation.y, 0);
+        car.transform.rotation = Quaternion.Euler(0, car.transform.rotation.eulerAngles.y, 0);
     }
 
     /// <summary>

@@ -48,14 +48,20 @@ namespace UnityEngine
         public static bool Frame()
         {
             Time.deltaTime = frame_time * Time.timeScale;
-            foreach (Component c in Components())
-                if (!c.awoken) Awake(c);
-            foreach (Component c in Components())
-                if (c is Behaviour b && b.enabled && !c.started && !c.destroyed)
-                {
-                    c.started = true;
-                    Call(c, "Start");
-                }
+            // Objects that a Start switches on are awoken and started in the same frame.
+            bool starting = true;
+            while (starting)
+            {
+                starting = false;
+                foreach (Component c in Components())
+                    if (!c.awoken) Awake(c);
+                foreach (Component c in Components())
+                    if (c is Behaviour b && b.enabled && !c.started && !c.destroyed)
+                    {
+                        c.started = starting = true;
+                        Call(c, "Start");
+                    }
+            }
             foreach (Component c in Components())
                 if (c is Behaviour b && b.enabled && c.started && !c.destroyed) Call(c, "Update");
             keys.Clear();

@@ -22,7 +22,10 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 
-        public override string ToString() { return string.Format("({0:0.##}, {1:0.##}, {2:0.##})", x, y, z); }
+        public override string ToString() { return "(" + Text(x) + ", " + Text(y) + ", " + Text(z) + ")"; }
+
+        // Two decimals at most, and no minus sign on a zero.
+        public static string Text(float f) { return (Math.Round(f, 2) + 0.0).ToString(System.Globalization.CultureInfo.InvariantCulture); }
     }
 
     public struct Quaternion
@@ -54,6 +57,8 @@ namespace UnityEngine
             return From(N.Quaternion.Slerp(a.numerics, b.numerics, Math.Clamp(t, 0, 1)));
         }
 
+        public static Quaternion Inverse(Quaternion q) { return From(N.Quaternion.Inverse(q.numerics)); }
+
         public static Quaternion operator *(Quaternion a, Quaternion b) { return From(a.numerics * b.numerics); }
 
         public static Vector3 operator *(Quaternion q, Vector3 v)
@@ -68,7 +73,7 @@ namespace UnityEngine
             get
             {
                 Vector3 f = this * Vector3.forward, r = this * new Vector3(1, 0, 0), u = this * new Vector3(0, 1, 0);
-                float pitch = (float)Math.Asin(Math.Clamp(-f.y, -1, 1));
+                float pitch = Mathf.Atan2(-f.y, (float)Math.Sqrt(f.x * f.x + f.z * f.z));
                 float yaw, roll = 0;
                 if (Math.Abs(f.y) < 0.9999f)
                 {

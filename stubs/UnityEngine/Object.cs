@@ -152,14 +152,29 @@ namespace UnityEngine
         public static void print(object message) { Console.WriteLine(message); }
     }
 
-    // Positions are world positions. Moving a transform moves its children by the same amount.
+    // Positions and rotations are in world space. Moving or turning a transform carries its children
+    // along.
     public class Transform : Component
     {
         Vector3 world_position;
+        Quaternion world_rotation = Quaternion.identity;
         Transform parent_transform;
         internal readonly List<Transform> children = new List<Transform>();
 
-        public Quaternion rotation = Quaternion.identity;
+        public Quaternion rotation
+        {
+            get { return world_rotation; }
+            set
+            {
+                Quaternion turn = value * Quaternion.Inverse(world_rotation);
+                world_rotation = value;
+                foreach (Transform child in children)
+                {
+                    child.position = world_position + turn * (child.position - world_position);
+                    child.rotation = turn * child.rotation;
+                }
+            }
+        }
 
         public Vector3 position
         {
