@@ -32,7 +32,7 @@ public static class Program
             {
                 Run(words);
             }
-            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+            catch (Exception e)
             {
                 Console.WriteLine("? " + line + " (" + e.Message + ")");
             }
@@ -60,6 +60,11 @@ public static class Program
             case "inspect":
                 Inspect(Find(words[1]));
                 return;
+        }
+        if (Array.IndexOf(new[] { "click", "toggle", "key", "tilt", "touch", "enter", "exit", "hit" }, words[0]) < 0)
+        {
+            Console.WriteLine("? " + string.Join(" ", words));
+            return;
         }
         bool global = words[0] == "key" || words[0] == "tilt";
         GameObject target = global ? null : Find(words[1]);
@@ -98,9 +103,6 @@ public static class Program
                 if (words[0] == "hit") target.SendMessage("OnCollisionEnter", new Collision(collider));
                 else target.SendMessage(words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", collider);
                 break;
-            default:
-                Console.WriteLine("? " + string.Join(" ", words));
-                return;
         }
         Step();
     }

@@ -54,7 +54,7 @@ namespace UnityEngine
             {
                 starting = false;
                 foreach (Component c in Components())
-                    if (!c.awoken) Awake(c);
+                    if (!c.awoken && !c.destroyed) Awake(c);
                 foreach (Component c in Components())
                     if (c is Behaviour b && b.enabled && !c.started && !c.destroyed)
                     {
