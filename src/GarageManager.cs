@@ -70,7 +70,7 @@ public class GarageManager : MonoBehaviour {
                 if (car != null)
                     Destroy(car);
 
-                car = (GameObject)Instantiate(cars[i], GameObject.Find("CarDisplayPoint").transform.position, Quaternion.Euler(0, gameObject.transform.rotation.y, 0));
+                car = (GameObject)Instantiate(cars[i], GameObject.Find("CarDisplayPoint").transform.position, Quaternion.Euler(0, gameObject.transform.eulerAngles.y, 0));
                 car.transform.parent = GameObject.Find("CarDisplay").transform;
                 // The display copy makes no sound and ignores player input.
                 car.GetComponent<CarSound>().enabled = false;

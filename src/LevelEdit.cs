@@ -21,8 +21,10 @@ public class LevelEdit : MonoBehaviour {
             // Each visual prefab first copies its marker's rotation, then gets an extra -90° about
             // X. All four marker tags are handled the same way.
             prefab.transform.Rotate(-90, 0, 0);
-            // Parenting keeps the world position and makes the visual move with its marker.
+            // Parenting keeps the world position and makes the visual move with its marker. Visuals
+            // made in the editor aren't saved with the scene, so each run adds only its own.
             prefab.transform.parent = item.transform;
+            if (!Application.isPlaying) prefab.hideFlags = HideFlags.DontSave;
         }
 
         obs = GameObject.FindGameObjectsWithTag("tall");
@@ -31,6 +33,7 @@ public class LevelEdit : MonoBehaviour {
             GameObject prefab = (GameObject)Instantiate(tall, item.transform.position, item.transform.rotation);
             prefab.transform.Rotate(-90, 0, 0);
             prefab.transform.parent = item.transform;
+            if (!Application.isPlaying) prefab.hideFlags = HideFlags.DontSave;
         }
 
         obs = GameObject.FindGameObjectsWithTag("cone");
@@ -39,6 +42,7 @@ public class LevelEdit : MonoBehaviour {
             GameObject prefab = (GameObject)Instantiate(cone, item.transform.position, item.transform.rotation);
             prefab.transform.Rotate(-90, 0, 0);
             prefab.transform.parent = item.transform;
+            if (!Application.isPlaying) prefab.hideFlags = HideFlags.DontSave;
         }
 
         obs = GameObject.FindGameObjectsWithTag("barrier");
@@ -47,6 +51,7 @@ public class LevelEdit : MonoBehaviour {
             GameObject prefab = (GameObject)Instantiate(barrier, item.transform.position, item.transform.rotation);
             prefab.transform.Rotate(-90, 0, 0);
             prefab.transform.parent = item.transform;
+            if (!Application.isPlaying) prefab.hideFlags = HideFlags.DontSave;
         }
 
     }

@@ -228,10 +228,13 @@ namespace UnityEngine
     }
 
     public enum RuntimePlatform { LinuxPlayer, Android }
+    public enum HideFlags { None = 0, DontSave = 52 }
 
     public static class Application
     {
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
+        // The host program always plays; there is no editor.
+        public static bool isPlaying { get { return true; } }
         public static int loadedLevel { get; internal set; }
         public static string loadedLevelName { get; internal set; }
 

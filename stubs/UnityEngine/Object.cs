@@ -9,6 +9,8 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
+        // Nothing is ever saved to a scene here, so the flags change nothing.
+        public HideFlags hideFlags { get; set; }
 
         // A destroyed object compares equal to null, as in Unity.
         public static bool operator ==(Object a, Object b)
