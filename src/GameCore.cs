@@ -106,7 +106,7 @@ public class GameCore : MonoBehaviour {
         }
 
         // Keep screen on
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
     void Start()

@@ -197,6 +197,11 @@ namespace UnityEngine
         public static int sleepTimeout;
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     // Kept in memory; Save writes them to a file in the working folder, read back at the next start.
     public static class PlayerPrefs
     {
